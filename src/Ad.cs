@@ -102,9 +102,8 @@ public class Ad : MonoBehaviour
 			PlayerPrefs.SetInt ("AdWatched" + levelNumber, 1);
 			unloadAdvertScreen ();
 		} else {
-			// Not enough coins: shows the alternative screen directly, without setting
-			// showAlternativeScreen, so Update hides it again next frame.
-			alternativeScreen.SetActive (true);
+			// Not enough coins: Update shows the alternative screen from the next frame on.
+			showAlternativeScreen = true;
 		}
 	}
 }
