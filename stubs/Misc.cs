@@ -48,10 +48,22 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1;
 		public bool mute;
+		AudioClip playing;
 		float startedAt = float.NaN;
+
+		/// <summary>A new clip stops the one that plays.</summary>
+		public AudioClip clip
+		{
+			get => playing;
+			set
+			{
+				if (value != playing)
+					startedAt = float.NaN;
+				playing = value;
+			}
+		}
 
 		public void Play() => startedAt = Time.time;
 		public bool isPlaying => clip != null && Time.time - startedAt < clip.length;

@@ -30,8 +30,19 @@ public abstract class Game
 		Engine.AddScene("Congratulations", Scenes.Congratulations);
 	}
 
+	protected static GameObject Ball => GameObject.FindGameObjectWithTag("Player");
+
+	/// <summary>Level1 of the example with more objects in it.</summary>
+	protected static void Level(Action extras, string name = "Level1") => Engine.AddScene(name, () =>
+	{
+		Scenes.Level1();
+		extras();
+	});
+
+	protected static void SignIn() => GooglePlayGames.PlayGamesPlatform.Activate().Authenticate(success => { });
+
 	/// <summary>The screen pixel where a world point shows through the main camera.</summary>
-	protected static Vector2 Screen(float x, float y)
+	protected static Vector2 Pixel(float x, float y)
 	{
 		Camera cam = Camera.main;
 		float pixels = UnityEngine.Screen.height / (2 * cam.orthographicSize);
@@ -40,7 +51,7 @@ public abstract class Game
 
 	protected static void Tap(float x, float y)
 	{
-		Input.Press(Screen(x, y));
+		Input.Press(Pixel(x, y));
 		Engine.Frame(0.02f);
 		Input.Release();
 		Engine.Frame(0.02f);
