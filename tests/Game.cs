@@ -16,10 +16,8 @@ public abstract class Game
 {
 	static readonly List<(FieldInfo field, object value)> launch = typeof(Goal).Assembly.GetTypes()
 		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-		.Where(f => !f.IsLiteral && !f.IsInitOnly && !Generated(f))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly)
 		.Select(f => (f, f.GetValue(null))).ToList();
-
-	static bool Generated(FieldInfo f) => f.DeclaringType.IsGenericTypeDefinition || f.Name.Contains('<');
 
 	protected Game()
 	{
