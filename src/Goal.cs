@@ -27,6 +27,11 @@ public class Goal : MonoBehaviour
                 SceneManager.LoadScene("Home");
             }
         }
+        // The level being played, for Music, Hint and ShowHint; Update stores it again at the goal.
+        if (SceneManager.GetActiveScene().name != "Tutorial")
+        {
+            PlayerPrefs.SetString("LastLevel", SceneManager.GetActiveScene().name);
+        }
     }
     // Use this for initialization
     void Start()

@@ -88,6 +88,36 @@ public class LevelSelectTests : Game
 	}
 
 	[Fact]
+	public void ALevelOpenedFromTheSelectPlaysItsOwnMusicAndHint()
+	{
+		foreach (string song in new[] { "Song1", "Song2", "Song3" })
+			Resources.Add("Musik/" + song, new AudioClip(song, 60));
+		Engine.AddScene("Level3", () =>
+		{
+			Scenes.Level1();
+			GameObject music = Scenes.Make("Music", 0, 0, "music");
+			music.AddComponent<AudioSource>();
+			music.AddComponent<Music>().audioClipNames.AddRange(new[] { "Song1", "Song2", "Song3" });
+			new GameObject("Hint").AddComponent<Hint>().adScreen = new GameObject("HintAdScreen");
+			GameObject video = new GameObject("Video");
+			video.AddComponent<UnityEngine.Video.VideoPlayer>();
+			video.AddComponent<ShowHint>().PlayButton = new GameObject("Play");
+		});
+		PlayerPrefs.SetString("LastLevel", "Level1");
+		PlayerPrefs.SetInt("Level1Completed", 1);
+		Engine.Load("Levels");
+		Engine.Frame(0.02f);
+		Label(3).loadLevel();
+		Engine.Run(2);
+
+		Assert.Equal("Song3", Engine.Find("Music").GetComponent<AudioSource>().clip.name);
+		Assert.Equal(3, Hint.levelNummer);
+		Engine.Find("Video").GetComponent<ShowHint>().back();
+		Engine.Frame(0.02f);
+		Assert.Equal("Level3", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
 	public void LevelOneAndLevelsPaidForAreOpen()
 	{
 		PlayerPrefs.SetInt("AdWatched3", 1);
