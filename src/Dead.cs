@@ -122,11 +122,11 @@ public class Dead : MonoBehaviour
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
                 isDead = false;
                 ZoomCamera.touchScreen = false;
+                // While reached is true, Following tracks the player on both axes. After a reload,
+                // Goal.Start clears it again.
+                Goal.reached = true;
             }
             colPlayer.isTrigger = false;
-            // While reached is true, Following tracks the player on both axes. After a reload,
-            // Goal.Start clears it again.
-            Goal.reached = true;
             isDead = false;
             velZero = false;
             einmal = false;

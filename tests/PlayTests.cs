@@ -41,7 +41,7 @@ public class PlayTests : Game
 	}
 
 	[Fact]
-	public void DeathInTheTutorialPutsTheBallBackAndRemovesTheLines()
+	public void DeathInTheTutorialPutsTheBallBackRemovesTheLinesAndTheNextTryCanFinish()
 	{
 		Engine.AddScene("Tutorial", Scenes.Level1);
 		Engine.Load("Tutorial");
@@ -54,6 +54,11 @@ public class PlayTests : Game
 		Assert.Same(ball, Ball);
 		Assert.Equal(-10.93f, ball.transform.position.x, 2);
 		Assert.Null(GameObject.FindGameObjectWithTag("Line"));
+
+		ball.transform.position = new Vector3(0, 4, 0);
+		RunUntil(() => SceneManager.GetActiveScene().name != "Tutorial");
+		Assert.Equal(1, PlayerPrefs.GetInt("TutorialCompleted"));
+		Assert.Equal("Levels", SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]
