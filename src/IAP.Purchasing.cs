@@ -10,8 +10,8 @@ public class IAP : MonoBehaviour, IStoreListener
     public static string noRefreshTime = "no_refresh_time";
     public static string getAllHints = "get_all_hints";
 
-    string prefKeyAllHints;
-    string prefKeyNoRefreshTime;
+    static string prefKeyAllHints;
+    static string prefKeyNoRefreshTime;
 
     private static IStoreController m_StoreController;          // The Unity Purchasing system.
     private static IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.

@@ -244,4 +244,19 @@ public class ShopTests : Game
 		IAP.Instance.RestorePurchases();
 		Assert.Equal(1, UnityEngine.Purchasing.UnityPurchasing.restores);
 	}
+
+	[Fact]
+	public void APerkBoughtAfterTheShopWasOpenedAgainIsGranted()
+	{
+		Engine.AddScene("Home", ShopScene);
+		Engine.Load("Home");
+		Engine.Frame(0.02f);
+		Engine.Load("Levels");
+		Engine.Load("Home");
+		Engine.Frame(0.02f);
+		UnityEngine.Purchasing.UnityPurchasing.PayNextPurchase();
+		Find("SelectRed").GetComponent<Select>().buyAllHints();
+
+		Assert.Equal(1, PlayerPrefs.GetInt("RedBackground"));
+	}
 }
