@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// On the main camera. While the pointer is held it gathers world points; on release, with two or
-/// more points, it makes a "Line": a smoothed LineRenderer, an edge collider along it and LineColor.
+/// On the main camera. While the pointer is held and no power-up runs it gathers world points; on
+/// release, with two or more points, it makes a "Line": a smoothed LineRenderer, an edge collider
+/// along it and LineColor.
 /// </summary>
 public class LineDrawer : MonoBehaviour
 {
@@ -11,7 +12,7 @@ public class LineDrawer : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetMouseButton(0))
+        if (Input.GetMouseButton(0) && !FlappyBirdPowerUpPlayer.FlappyBirdPowerUpEnabled && !wechselPowerUp.wechselPowerUpEnabled && !TeleportationPowerUp.teleportationPowerUpEnabled && !ForcePowerUp.ForcePowerUpEnabled)
         {
             Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             if (points.Count == 0 || points[points.Count - 1] != point)

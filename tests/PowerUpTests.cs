@@ -109,7 +109,7 @@ public class PowerUpTests : Game
 	}
 
 	[Fact]
-	public void TheForcePullsTheBallAndCancelsTheOthers()
+	public void TheForcePullsTheBallCancelsTheOthersAndDrawsNoLine()
 	{
 		Level(() =>
 		{
@@ -130,6 +130,21 @@ public class PowerUpTests : Game
 		Vector2 velocity = Ball.GetComponent<Rigidbody2D>().velocity;
 		Assert.True(velocity.x < -10);
 		Assert.Equal(0, velocity.y, 0);
+		Input.Move(Pixel(-3, 3));
+		Engine.Frame(0.02f);
+		Input.Release();
+		Engine.Frame(0.02f);
+		Assert.Null(GameObject.FindGameObjectWithTag("Line"));
+		Assert.Equal(0, PlayerPrefs.GetInt("InsgesamtLinienGezeichnet"));
+
+		RunUntil(() => !ForcePowerUp.ForcePowerUpEnabled, 200);
+		Input.Press(Pixel(-6, 3));
+		Engine.Frame(0.02f);
+		Input.Move(Pixel(-3, 3));
+		Engine.Frame(0.02f);
+		Input.Release();
+		Engine.Frame(0.02f);
+		Assert.NotNull(GameObject.FindGameObjectWithTag("Line"));
 	}
 
 	[Fact]
