@@ -48,8 +48,15 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public float volume = 1;
+		float level = 1;
 		public bool mute;
+
+		/// <summary>Kept between 0 and 1, as the engine does.</summary>
+		public float volume
+		{
+			get => level;
+			set => level = System.Math.Clamp(value, 0, 1);
+		}
 		AudioClip playing;
 		float startedAt = float.NaN;
 

@@ -56,7 +56,7 @@ public class ResultsTests : Game
 		AudioSource music = Engine.Find("Music").GetComponent<AudioSource>();
 		Assert.Equal(0.2f, music.volume);
 		Engine.Run(50);
-		Assert.True(music.volume > 1);
+		Assert.Equal(1, music.volume);
 
 		Engine.Find("Congratulations").GetComponent<Congratulation>().loadNextLevel();
 		Engine.Frame(0.02f);
