@@ -3,20 +3,6 @@ using Xunit;
 
 public class DrawTests : Game
 {
-	static void Drag(params Vector2[] world)
-	{
-		Engine.Frame(0.02f);
-		Input.Press(Pixel(world[0].x, world[0].y));
-		Engine.Frame(0.02f);
-		for (int i = 1; i < world.Length; i++)
-		{
-			Input.Move(Pixel(world[i].x, world[i].y));
-			Engine.Frame(0.02f);
-		}
-		Input.Release();
-		Engine.Frame(0.02f);
-	}
-
 	[Fact]
 	public void DrawLines()
 	{

@@ -55,6 +55,20 @@ public abstract class Game
 		Engine.Frame(0.02f);
 	}
 
+	protected static void Drag(params Vector2[] world)
+	{
+		Engine.Frame(0.02f);
+		Input.Press(Pixel(world[0].x, world[0].y));
+		Engine.Frame(0.02f);
+		for (int i = 1; i < world.Length; i++)
+		{
+			Input.Move(Pixel(world[i].x, world[i].y));
+			Engine.Frame(0.02f);
+		}
+		Input.Release();
+		Engine.Frame(0.02f);
+	}
+
 	protected static void RunUntil(Func<bool> done, int frames = 500)
 	{
 		for (int i = 0; i < frames && !done(); i++)

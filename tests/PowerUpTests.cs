@@ -138,12 +138,7 @@ public class PowerUpTests : Game
 		Assert.Equal(0, PlayerPrefs.GetInt("InsgesamtLinienGezeichnet"));
 
 		RunUntil(() => !ForcePowerUp.ForcePowerUpEnabled, 200);
-		Input.Press(Pixel(-6, 3));
-		Engine.Frame(0.02f);
-		Input.Move(Pixel(-3, 3));
-		Engine.Frame(0.02f);
-		Input.Release();
-		Engine.Frame(0.02f);
+		Drag(new Vector2(-6, 3), new Vector2(-3, 3));
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Line"));
 	}
 
