@@ -69,9 +69,10 @@ public class FlappyBirdPowerUpPlayer : MonoBehaviour
 			// Either collider may be active depending on the current form, so both are tested
 			// against each pickup.
 			if (GetComponent<CircleCollider2D> ().IsTouching (powerup.GetComponent<PolygonCollider2D>()) || GetComponent<PolygonCollider2D> ().IsTouching (powerup.GetComponent<PolygonCollider2D>())) {
-				// Picking this up cancels the other two power-ups so only one form is active.
+				// Picking this up cancels the other power-ups so only one form is active.
 				wechselPowerUp.wechselPowerUpEnabled = false;
 				TeleportationPowerUp.teleportationPowerUpEnabled = false;
+				ForcePowerUp.ForcePowerUpEnabled = false;
 				GetComponent<Rigidbody2D> ().velocity = new Vector2 (5, 0);
 				// Pickups are parked far off-screen instead of destroyed so the reset on death can
 				// restore them.
@@ -108,12 +109,13 @@ public class FlappyBirdPowerUpPlayer : MonoBehaviour
 			textTimeLeft.GetComponent<Text> ().enabled = false;
 		}
 
-		// Expiry restores the circle collider and sprite and makes lines solid again.
+		// Expiry restores the circle collider, sprite and gravity and makes lines solid again.
 		if(activeTime>=PowerUpTime){
 			activeTime = 0;
 			FlappyBirdPowerUpEnabled = false;
 			GetComponent<PolygonCollider2D> ().enabled = false;
 			GetComponent<CircleCollider2D> ().enabled = true;
+			GetComponent<Rigidbody2D> ().gravityScale = 1f;
 
 			GetComponent<SpriteRenderer> ().sprite = Original;
 

@@ -15,6 +15,8 @@ public class ForcePowerUp : MonoBehaviour
     public Text textTimeLeft;
     public static bool ForcePowerUpEnabled;
     private static float activeTime;
+    // The pickup that was touched last counts the shared time, once a frame.
+    private static ForcePowerUp pickedUp;
 
     // Start is called before the first frame update
     void Start()
@@ -37,6 +39,7 @@ public class ForcePowerUp : MonoBehaviour
 
             activeTime = 0f;
             ForcePowerUpEnabled = true;
+            pickedUp = this;
 
 
             //von GravityInverted.cs
@@ -53,7 +56,7 @@ public class ForcePowerUp : MonoBehaviour
 
         if (ForcePowerUpEnabled)
         {
-            activeTime += Time.deltaTime;
+            if (pickedUp == this) activeTime += Time.deltaTime;
             //Zeitanzeige
             textTimeLeft.enabled = true;
             textTimeLeft.text = string.Format("{0:F2}", System.Math.Round(maxTime - activeTime, 2));
@@ -68,6 +71,7 @@ public class ForcePowerUp : MonoBehaviour
             ForcePowerUpEnabled = false;
             activeTime = 0;
             mousePressed = false;
+            Player.GetComponent<Rigidbody2D>().gravityScale = 1;
             foreach (var Line in GameObject.FindGameObjectsWithTag("Line"))
             {
                 Line.GetComponent<Collider2D>().isTrigger = false;

@@ -10,6 +10,8 @@ public class TeleportationPowerUp : MonoBehaviour
 
     public int maxTime;
     private static float activeTime;
+    // The pickup that was touched last counts the shared time, once a frame.
+    private static TeleportationPowerUp pickedUp;
     public Text textTimeLeft;
 
     //für positionsbegrenzung
@@ -34,6 +36,7 @@ public class TeleportationPowerUp : MonoBehaviour
             //Zeitcounter neu
             activeTime = 0f;
             teleportationPowerUpEnabled = true;
+            pickedUp = this;
 
 
             //von GravityInverted.cs
@@ -50,7 +53,7 @@ public class TeleportationPowerUp : MonoBehaviour
 
         if (teleportationPowerUpEnabled)
         {
-            activeTime += Time.deltaTime;
+            if (pickedUp == this) activeTime += Time.deltaTime;
             //Zeitanzeige
             textTimeLeft.enabled = true;
             textTimeLeft.text = string.Format("{0:F2}", System.Math.Round(maxTime - activeTime, 2));
@@ -64,6 +67,7 @@ public class TeleportationPowerUp : MonoBehaviour
             textTimeLeft.enabled = false;
             teleportationPowerUpEnabled = false;
             activeTime = 0;
+            Player.GetComponent<Rigidbody2D>().gravityScale = 1;
             foreach (var Line in GameObject.FindGameObjectsWithTag("Line"))
             {
                 Line.GetComponent<Collider2D>().isTrigger = false;

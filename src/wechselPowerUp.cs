@@ -11,6 +11,8 @@ public class wechselPowerUp : MonoBehaviour
     public Text textTimeLeft;
     public static bool wechselPowerUpEnabled;
     private static float activeTime;
+    // The pickup that was touched last counts the shared time, once a frame.
+    private static wechselPowerUp pickedUp;
 
     // Start is called before the first frame update
     void Start()
@@ -33,6 +35,7 @@ public class wechselPowerUp : MonoBehaviour
 
             activeTime = 0f;
             wechselPowerUpEnabled=true;
+            pickedUp = this;
 
             //von GravityInverted.cs
             Player.GetComponent<Rigidbody2D>().velocity = new Vector2(5f, 8f);
@@ -56,7 +59,7 @@ public class wechselPowerUp : MonoBehaviour
 
         if (wechselPowerUpEnabled)
         {
-            activeTime += Time.deltaTime;
+            if (pickedUp == this) activeTime += Time.deltaTime;
             //Zeitanzeige
             textTimeLeft.enabled = true;
             textTimeLeft.text = string.Format("{0:F2}", System.Math.Round(maxTime - activeTime, 2));
@@ -69,6 +72,7 @@ public class wechselPowerUp : MonoBehaviour
             textTimeLeft.enabled = false;
             wechselPowerUpEnabled = false;
             activeTime = 0;
+            Player.GetComponent<Rigidbody2D>().gravityScale = 1;
             foreach (var Line in GameObject.FindGameObjectsWithTag("Line"))
             {
                 Line.GetComponent<Collider2D>().isTrigger = false;

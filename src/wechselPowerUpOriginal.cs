@@ -83,6 +83,7 @@ public class wechselPowerUpOriginal : MonoBehaviour
             wechselPowerUpEnabled = false;
             //zeitzaehler zuruecksetzen
             activeTime = 0f;
+            GetComponent<Rigidbody2D>().gravityScale = 1;
             foreach (var Line in GameObject.FindGameObjectsWithTag("Line"))
             {
                 Line.GetComponent<Collider2D>().isTrigger = false;

@@ -4,9 +4,9 @@ using Xunit;
 
 public class PowerUpTests : Game
 {
-	static GameObject Pickup(string name, string tag = "Untagged")
+	static GameObject Pickup(string name, string tag = "Untagged", float x = 0)
 	{
-		GameObject pickup = Scenes.Make(name, 0, 2.5f, tag);
+		GameObject pickup = Scenes.Make(name, x, 2.5f, tag);
 		pickup.AddComponent<BoxCollider2D>();
 		return pickup;
 	}
@@ -42,8 +42,10 @@ public class PowerUpTests : Game
 		Engine.Load("Level1");
 		Engine.Frame(0.02f);
 		Sprite ball = Ball.GetComponent<SpriteRenderer>().sprite;
+		ForcePowerUp.ForcePowerUpEnabled = true;
 		RunUntil(() => FlappyBirdPowerUpPlayer.FlappyBirdPowerUpEnabled, 100);
 
+		Assert.False(ForcePowerUp.ForcePowerUpEnabled);
 		Assert.Same(Ball.GetComponent<FlappyBirdPowerUpPlayer>().FlappyBird, Ball.GetComponent<SpriteRenderer>().sprite);
 		Assert.True(Ball.GetComponent<PolygonCollider2D>().enabled);
 		Assert.True(Engine.Find("Line").GetComponent<Collider2D>().isTrigger);
@@ -61,6 +63,7 @@ public class PowerUpTests : Game
 		Assert.Same(ball, Ball.GetComponent<SpriteRenderer>().sprite);
 		Assert.True(Ball.GetComponent<CircleCollider2D>().enabled);
 		Assert.False(Engine.Find("Line").GetComponent<Collider2D>().isTrigger);
+		Assert.Equal(1, Ball.GetComponent<Rigidbody2D>().gravityScale);
 	}
 
 	[Fact]
@@ -86,11 +89,14 @@ public class PowerUpTests : Game
 		Level(() =>
 		{
 			GameObject ball = GameObject.FindGameObjectWithTag("Player");
-			TeleportationPowerUp teleport = Pickup("Teleport").AddComponent<TeleportationPowerUp>();
-			teleport.Player = ball;
-			teleport.maxTime = 3;
-			teleport.MaxXPosition = 20;
-			teleport.textTimeLeft = Scenes.timeLeftLabel;
+			foreach (float x in new[] { 0f, 10f })
+			{
+				TeleportationPowerUp teleport = Pickup("Teleport", x: x).AddComponent<TeleportationPowerUp>();
+				teleport.Player = ball;
+				teleport.maxTime = 3;
+				teleport.MaxXPosition = 20;
+				teleport.textTimeLeft = Scenes.timeLeftLabel;
+			}
 			TouchArea().AddComponent<TeleportationPowerUpOnTouchDown>().Player = ball;
 		});
 		Engine.Load("Level1");
@@ -106,6 +112,13 @@ public class PowerUpTests : Game
 		Engine.Frame(0.02f);
 		Assert.False(TeleportationPowerUp.teleportationPowerUpEnabled);
 		Assert.False(Scenes.timeLeftLabel.enabled);
+
+		// The second pickup runs its full time, and gravity comes back when it runs out.
+		Ball.transform.position = new Vector3(10, 2.5f, 0);
+		Engine.Run(100);
+		Assert.True(TeleportationPowerUp.teleportationPowerUpEnabled);
+		RunUntil(() => !TeleportationPowerUp.teleportationPowerUpEnabled, 100);
+		Assert.Equal(1, Ball.GetComponent<Rigidbody2D>().gravityScale);
 	}
 
 	[Fact]
@@ -114,15 +127,19 @@ public class PowerUpTests : Game
 		Level(() =>
 		{
 			GameObject ball = GameObject.FindGameObjectWithTag("Player");
-			ForcePowerUp force = Pickup("Force").AddComponent<ForcePowerUp>();
-			force.Player = ball;
-			force.maxTime = 3;
-			force.cam = Camera.main;
-			force.textTimeLeft = Scenes.timeLeftLabel;
+			foreach (float x in new[] { 0f, 50f })
+			{
+				ForcePowerUp force = Pickup("Force", x: x).AddComponent<ForcePowerUp>();
+				force.Player = ball;
+				force.maxTime = 3;
+				force.cam = Camera.main;
+				force.textTimeLeft = Scenes.timeLeftLabel;
+			}
 		});
 		Engine.Load("Level1");
 		wechselPowerUp.wechselPowerUpEnabled = TeleportationPowerUp.teleportationPowerUpEnabled = true;
 		RunUntil(() => ForcePowerUp.ForcePowerUpEnabled, 100);
+		float start = Time.time;
 		Assert.False(wechselPowerUp.wechselPowerUpEnabled || TeleportationPowerUp.teleportationPowerUpEnabled);
 
 		Input.Press(Pixel(-6, 3.5f));
@@ -138,6 +155,8 @@ public class PowerUpTests : Game
 		Assert.Equal(0, PlayerPrefs.GetInt("InsgesamtLinienGezeichnet"));
 
 		RunUntil(() => !ForcePowerUp.ForcePowerUpEnabled, 200);
+		Assert.True(Time.time - start > 2.9f);
+		Assert.Equal(1, Ball.GetComponent<Rigidbody2D>().gravityScale);
 		Drag(new Vector2(-6, 3), new Vector2(-3, 3));
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Line"));
 	}
@@ -148,19 +167,26 @@ public class PowerUpTests : Game
 		Level(() =>
 		{
 			GameObject ball = GameObject.FindGameObjectWithTag("Player");
-			wechselPowerUp wechsel = Pickup("Switch").AddComponent<wechselPowerUp>();
-			wechsel.Player = ball;
-			wechsel.maxTime = 3;
-			wechsel.textTimeLeft = Scenes.timeLeftLabel;
+			foreach (float x in new[] { 0f, 50f })
+			{
+				wechselPowerUp wechsel = Pickup("Switch", x: x).AddComponent<wechselPowerUp>();
+				wechsel.Player = ball;
+				wechsel.maxTime = 3;
+				wechsel.textTimeLeft = Scenes.timeLeftLabel;
+			}
 			TouchArea().AddComponent<WechselPowerUpTouchDown>().Player = ball;
 		});
 		Engine.Load("Level1");
 		RunUntil(() => wechselPowerUp.wechselPowerUpEnabled, 100);
+		float start = Time.time;
 
 		Tap(-5, 0);
 		Assert.Equal(-8, Ball.GetComponent<Rigidbody2D>().velocity.y);
 		Tap(-5, 0);
 		Assert.Equal(8, Ball.GetComponent<Rigidbody2D>().velocity.y);
+		RunUntil(() => !wechselPowerUp.wechselPowerUpEnabled, 200);
+		Assert.True(Time.time - start > 2.9f);
+		Assert.Equal(1, Ball.GetComponent<Rigidbody2D>().gravityScale);
 	}
 
 	[Fact]
@@ -180,8 +206,10 @@ public class PowerUpTests : Game
 		Assert.Equal(2, Ball.GetComponent<Rigidbody2D>().gravityScale);
 		Assert.Equal(1000, Engine.Find("Switch").transform.position.y);
 		Assert.True(Engine.Find("Line").GetComponent<Collider2D>().isTrigger);
+		Engine.Find("Dead").SetActive(false);
 		Engine.Run(101);
 		Assert.False(wechselPowerUpOriginal.wechselPowerUpEnabled);
 		Assert.False(Scenes.timeLeftLabel.enabled);
+		Assert.Equal(1, Ball.GetComponent<Rigidbody2D>().gravityScale);
 	}
 }
