@@ -12,13 +12,14 @@ public class Coin : MonoBehaviour
     public int coinNumberFactor;
     public int coinNumber;
     int richtigeCoinNumber;
-    RectTransform originalRectTransform;
+    Vector3 originalPosition, originalScale;
     private static bool einmal;
     bool animationFinished;
 
     void Awake()
     {
-        originalRectTransform = gameObject.GetComponent<RectTransform>();
+        originalPosition = gameObject.GetComponent<RectTransform>().position;
+        originalScale = gameObject.GetComponent<RectTransform>().localScale;
     }
     void Start()
     {
@@ -99,6 +100,8 @@ public class Coin : MonoBehaviour
                     }
 
                 }
+                PlayerPrefs.SetInt("InsgesamtCoinsCollected", PlayerPrefs.GetInt("InsgesamtCoinsCollected") + 1);
+                checkCoinsAchievment(PlayerPrefs.GetInt("InsgesamtCoinsCollected"));
                 // The balance can be spent on hints; the collected flag set right after stops a
                 // second credit.
                 PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 1);
@@ -133,8 +136,8 @@ public class Coin : MonoBehaviour
             }
             else
             {
-                gameObject.GetComponent<RectTransform>().position = originalRectTransform.position;
-                gameObject.GetComponent<RectTransform>().localScale = originalRectTransform.localScale;
+                gameObject.GetComponent<RectTransform>().position = originalPosition;
+                gameObject.GetComponent<RectTransform>().localScale = originalScale;
                 gameObject.GetComponent<Collider2D>().enabled = false;
                 gameObject.GetComponent<SpriteRenderer>().enabled = false;
             }

@@ -58,6 +58,8 @@ public class CoinTests : Game
 	[Fact]
 	public void TheMagnetPicksUpCoinsBesideThePath()
 	{
+		SignIn();
+		PlayerPrefs.SetInt("InsgesamtCoinsCollected", 48);
 		PlayerPrefsX.SetBool("MagnetActivated", true);
 		Level(() => Scenes.Coin(GameObject.FindGameObjectWithTag("Player"), Engine.Find("Magnet"), 2.5f, 3, 2));
 		Engine.Load("Level1");
@@ -65,5 +67,7 @@ public class CoinTests : Game
 
 		Assert.True(PlayerPrefsX.GetBool("Coin1_2"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Coins"));
+		Assert.Equal(50, PlayerPrefs.GetInt("InsgesamtCoinsCollected"));
+		Assert.Contains("YOUR_ACHIEVEMENT_ID_COINS_50", PlayGamesPlatform.Instance.achievements.Keys);
 	}
 }
