@@ -120,5 +120,5 @@ public static class Scenes
 		return go;
 	}
 
-	public static bool Earned(SpriteRenderer star) => star.color == new Color(236, 210, 0);
+	public static bool Earned(SpriteRenderer star) => star.color == new Color(236 / 255f, 210 / 255f, 0);
 }

@@ -19,11 +19,11 @@ public class ButtonScaler : MonoBehaviour
     {
         if(GetComponent<Transform>() != null)
         {
-            // Both branches run on a RectTransform object, since it is also the Transform, so one
-            // press grows the scale by 1.1 twice, about 1.21x; z is always set to 0.
+            // A RectTransform is also the Transform, so one press scales it once, by 1.1; z is
+            // always set to 0.
             GetComponent<Transform>().localScale = new Vector3(GetComponent<RectTransform>().localScale.x * 1.1f, GetComponent<RectTransform>().localScale.y * 1.1f,GetComponent<RectTransform>().localScale.z * 0);
         }
-        if(GetComponent<RectTransform>() != null)
+        else if(GetComponent<RectTransform>() != null)
         {
             GetComponent<RectTransform>().localScale = new Vector3(GetComponent<RectTransform>().localScale.x * 1.1f, GetComponent<RectTransform>().localScale.y * 1.1f, GetComponent<RectTransform>().localScale.z * 0);
         }
@@ -36,13 +36,13 @@ public class ButtonScaler : MonoBehaviour
         if(scaled)
         {
             scaled=false;
-            // Mirrors the press: the two divisions by 1.1 return the scale to its value before the
+            // Mirrors the press: the division by 1.1 returns the scale to its value before the
             // press, up to float rounding.
             if(GetComponent<Transform>() != null)
         {
             GetComponent<Transform>().localScale = new Vector3(GetComponent<RectTransform>().localScale.x / 1.1f, GetComponent<RectTransform>().localScale.y / 1.1f,GetComponent<RectTransform>().localScale.z * 0);
         }
-        if(GetComponent<RectTransform>() != null)
+        else if(GetComponent<RectTransform>() != null)
         {
             GetComponent<RectTransform>().localScale = new Vector3(GetComponent<RectTransform>().localScale.x / 1.1f, GetComponent<RectTransform>().localScale.y / 1.1f, GetComponent<RectTransform>().localScale.z * 0);
         }
@@ -60,7 +60,7 @@ public class ButtonScaler : MonoBehaviour
         {
             GetComponent<Transform>().localScale = new Vector3(GetComponent<RectTransform>().localScale.x / 1.1f, GetComponent<RectTransform>().localScale.y / 1.1f,GetComponent<RectTransform>().localScale.z * 0);
         }
-        if(GetComponent<RectTransform>() != null)
+        else if(GetComponent<RectTransform>() != null)
         {
             GetComponent<RectTransform>().localScale = new Vector3(GetComponent<RectTransform>().localScale.x / 1.1f, GetComponent<RectTransform>().localScale.y / 1.1f, GetComponent<RectTransform>().localScale.z * 0);
         }
@@ -77,7 +77,7 @@ public class ButtonScaler : MonoBehaviour
         {
             GetComponent<Transform>().localScale = new Vector3(GetComponent<RectTransform>().localScale.x * 1.1f, GetComponent<RectTransform>().localScale.y * 1.1f, GetComponent<RectTransform>().localScale.z * 0);
         }
-        if (GetComponent<RectTransform>() != null)
+        else if (GetComponent<RectTransform>() != null)
         {
             Debug.Log("Scaled");
             GetComponent<RectTransform>().localScale = new Vector3(GetComponent<RectTransform>().localScale.x * 1.1f, GetComponent<RectTransform>().localScale.y * 1.1f, GetComponent<RectTransform>().localScale.z * 0);
@@ -94,7 +94,7 @@ public class ButtonScaler : MonoBehaviour
             {
                 GetComponent<Transform>().localScale = new Vector3(GetComponent<RectTransform>().localScale.x / 1.1f, GetComponent<RectTransform>().localScale.y / 1.1f, GetComponent<RectTransform>().localScale.z * 0);
             }
-            if (GetComponent<RectTransform>() != null)
+            else if (GetComponent<RectTransform>() != null)
             {
                 GetComponent<RectTransform>().localScale = new Vector3(GetComponent<RectTransform>().localScale.x / 1.1f, GetComponent<RectTransform>().localScale.y / 1.1f, GetComponent<RectTransform>().localScale.z * 0);
             }

@@ -18,7 +18,7 @@ public class completedStar : MonoBehaviour
         //detect last level
         if (PlayerPrefs.GetString("LastLevel") == "Level16") {
             txt.text = "You mastered all previous Levels!";
-            GetComponent<SpriteRenderer>().color = new Color(236, 210, 0); 
+            GetComponent<SpriteRenderer>().color = new Color(236 / 255f, 210 / 255f, 0); 
             GetComponent<Animator>().enabled = true;
             //next level button ausblenden
             nextLevel.SetActive(false);
@@ -26,7 +26,7 @@ public class completedStar : MonoBehaviour
         } 
         //alle normalen Level
         else {
-            GetComponent<SpriteRenderer>().color = new Color(236, 210, 0);
+            GetComponent<SpriteRenderer>().color = new Color(236 / 255f, 210 / 255f, 0);
             txt.text = "Completed";
             nextLevel.SetActive(true);
         }

@@ -60,7 +60,7 @@ public class Goal : MonoBehaviour
             // While reached, the player is held each frame: no velocity, no gravity, collider off.
             if (reached && !Dead.isDead)
             {
-                Player.GetComponent<Transform>().rotation = new Quaternion(0, 0, 0, 0);
+                Player.GetComponent<Transform>().rotation = Quaternion.identity;
                 Player.GetComponent<Rigidbody2D>().velocity = new Vector3(0, 0, 0);
                 Player.GetComponent<Rigidbody2D>().gravityScale = 0;
                 Player.GetComponent<Collider2D>().enabled = false;

@@ -35,9 +35,8 @@ public class MoveLevels : MonoBehaviour
 			sollPosition = new Vector2 (0, 0);
 		}
 		if (sollPosition.x < -abstand*(AnzahlPakete - 1)) {
-			// Overshooting the last page resets the target to -abstand, the second page, not to
-			// the last one.
-			sollPosition = new Vector2 (-abstand, 0);
+			// Overshooting the last page keeps the target on the last page.
+			sollPosition = new Vector2 (-abstand*(AnzahlPakete - 1), 0);
 		}
 		goToPos (sollPosition.x);
 	}

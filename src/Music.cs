@@ -21,6 +21,7 @@ public class Music : MonoBehaviour {
         if (obj.Length > 1)
         {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
         

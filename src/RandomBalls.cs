@@ -26,7 +26,7 @@ public GameObject circle;
 			circle.GetComponent<Transform>().localScale = originalScale * Random.Range(0.1f, 2f);
 			
 			// One ball per second above the view, x from -8 to 8, y from 7 to 12.
-			Instantiate(circle, new Vector3(Random.Range(-8f, 8f), Random.Range(7f,12f), 0f), new Quaternion(0, 0, 0, 0));
+			Instantiate(circle, new Vector3(Random.Range(-8f, 8f), Random.Range(7f,12f), 0f), Quaternion.identity);
 		}
 	}
 }

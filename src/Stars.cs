@@ -17,7 +17,7 @@ public class Stars : MonoBehaviour {
         // star is set either way.
         if(PlayerPrefs.GetInt("Level" + levelNumber.text + "Strokes") == 1)
         {
-            starStrokes.color = new Color(236, 210, 0);
+            starStrokes.color = new Color(236 / 255f, 210 / 255f, 0);
         }
         if (PlayerPrefs.GetInt("Level" + levelNumber.text + "Strokes") != 1)
         {
@@ -27,7 +27,7 @@ public class Stars : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("Level" + levelNumber.text + "Time") == 1)
         {
-            starTime.color = new Color(236, 210, 0);
+            starTime.color = new Color(236 / 255f, 210 / 255f, 0);
         }
         if (PlayerPrefs.GetInt("Level" + levelNumber.text + "Time") != 1)
         {
@@ -36,7 +36,7 @@ public class Stars : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("Level" + levelNumber.text + "Completed") == 1)
         {
-            starCompleted.color = new Color(236, 210, 0);
+            starCompleted.color = new Color(236 / 255f, 210 / 255f, 0);
         }
         if (PlayerPrefs.GetInt("Level" + levelNumber.text + "Completed") != 1)
         {

@@ -32,7 +32,7 @@ public class starStrokes : MonoBehaviour {
 			// Equal counts still earn the star, e.g. 5 lines used with a maximum of 5.
 			if(ShowStrokes.numberOfUsedStrokes <= ShowStrokes.maxStrokes)
 			{
-				GetComponent<SpriteRenderer>().color = new Color(236, 210, 0);
+				GetComponent<SpriteRenderer>().color = new Color(236 / 255f, 210 / 255f, 0);
 				
 				GetComponent<Animator>().enabled = true;
 				
@@ -56,7 +56,7 @@ public class starStrokes : MonoBehaviour {
 			// Level16 always gets the star, whatever the line count.
 			einmal = true;
 			txt.text = "You look good";
-			GetComponent<SpriteRenderer>().color = new Color(236, 210, 0);
+			GetComponent<SpriteRenderer>().color = new Color(236 / 255f, 210 / 255f, 0);
 				
 			GetComponent<Animator>().enabled = true;
 				

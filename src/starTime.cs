@@ -32,7 +32,7 @@ public class starTime : MonoBehaviour {
 				// Equal times still earn the star, e.g. 30 seconds with a limit of 30.
 				if(ShowTime.time <= ShowTime.maxTime)
 				{
-					GetComponent<SpriteRenderer>().color = new Color(236, 210, 0);
+					GetComponent<SpriteRenderer>().color = new Color(236 / 255f, 210 / 255f, 0);
 				
 					GetComponent<Animator>().enabled = true;
 				
@@ -57,7 +57,7 @@ public class starTime : MonoBehaviour {
 			einmal = true;
 			// Level16 always gets the star, whatever the time.
 			txt.text = "You are a nice guy:)";
-			GetComponent<SpriteRenderer>().color = new Color(236, 210, 0);
+			GetComponent<SpriteRenderer>().color = new Color(236 / 255f, 210 / 255f, 0);
 				
 			GetComponent<Animator>().enabled = true;
 				

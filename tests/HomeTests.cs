@@ -156,7 +156,7 @@ public class HomeTests : Game
 
 		Input.Press(Pixel(5, 3));
 		Engine.Frame(0.02f);
-		Assert.Equal(1.21f, Find("PlayButton").transform.localScale.x, 3);
+		Assert.Equal(1.1f, Find("PlayButton").transform.localScale.x, 3);
 		Input.Release();
 		Engine.Frame(0.02f);
 		Assert.Equal(1, Find("PlayButton").transform.localScale.x, 3);

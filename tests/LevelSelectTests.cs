@@ -5,7 +5,7 @@ using Xunit;
 
 public class LevelSelectTests : Game
 {
-	static readonly Color Gold = new Color(236, 210, 0);
+	static readonly Color Gold = new Color(236 / 255f, 210 / 255f, 0);
 
 	static GameObject Screen(string name)
 	{
