@@ -27,12 +27,12 @@ public class Dead : MonoBehaviour
     {
         // Records the start position, rotation and scale of each object, one entry per object in
         // the same order. Every object needs a Rigidbody2D.
-        foreach (GameObject objec in objects)
+        foreach (GameObject obj in objects)
         {
-            Vector2 pos = new Vector2(objec.GetComponent<Rigidbody2D>().position.x, objec.GetComponent<Rigidbody2D>().position.y);
-            positions.Add(new Vector2(objec.GetComponent<Rigidbody2D>().position.x, objec.GetComponent<Rigidbody2D>().position.y));
-            rotations.Add(objec.GetComponent<Rigidbody2D>().rotation);
-            scales.Add(objec.GetComponent<Transform>().localScale);
+            Vector2 pos = new Vector2(obj.GetComponent<Rigidbody2D>().position.x, obj.GetComponent<Rigidbody2D>().position.y);
+            positions.Add(new Vector2(obj.GetComponent<Rigidbody2D>().position.x, obj.GetComponent<Rigidbody2D>().position.y));
+            rotations.Add(obj.GetComponent<Rigidbody2D>().rotation);
+            scales.Add(obj.GetComponent<Transform>().localScale);
         }
         colDead = GetComponent<Collider2D>();
         colContinue = continueAfterDeathCollider.GetComponent<BoxCollider2D>();
@@ -104,16 +104,16 @@ public class Dead : MonoBehaviour
             {
                 Player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
                 Player.GetComponent<Transform>().transform.position = new Vector3(-10.93f, 4.59f, 0);
-                foreach (GameObject player in GameObject.FindGameObjectsWithTag("Line"))
+                foreach (GameObject line in GameObject.FindGameObjectsWithTag("Line"))
                 {
-                    Destroy(player);
+                    Destroy(line);
                 }
             }
             else
             {
-                foreach (GameObject camera in GameObject.FindGameObjectsWithTag("music"))
+                foreach (GameObject music in GameObject.FindGameObjectsWithTag("music"))
                 {
-                    camera.GetComponent<AudioSource>().volume = 1;
+                    music.GetComponent<AudioSource>().volume = 1;
                 }
 
                 ShowTime.time = 0;

@@ -97,8 +97,8 @@ public class ForcePowerUp : MonoBehaviour
             }
             if (mousePressed == true)
             {
-                Vector2 mosPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                Player.GetComponent<Rigidbody2D>().velocity = (mosPos - Player.GetComponent<Rigidbody2D>().position) * forceFactor * (1/cam.orthographicSize);
+                Vector2 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Player.GetComponent<Rigidbody2D>().velocity = (mousePosition - Player.GetComponent<Rigidbody2D>().position) * forceFactor * (1/cam.orthographicSize);
                 
 
             }

@@ -49,15 +49,15 @@ public class Select : MonoBehaviour {
             cam.GetComponent<Camera>().backgroundColor = PlayerPrefsX.GetColor("Background");
             // Each object may carry a SpriteRenderer, an Image, both or neither; every renderer
             // present gets the colour.
-            foreach (GameObject Background in Background)
+            foreach (GameObject go in Background)
             {
-                if (Background.GetComponent<SpriteRenderer>() != null)
+                if (go.GetComponent<SpriteRenderer>() != null)
                 {
-                    Background.GetComponent<SpriteRenderer>().color = PlayerPrefsX.GetColor("Background");
+                    go.GetComponent<SpriteRenderer>().color = PlayerPrefsX.GetColor("Background");
                 }
-                if (Background.GetComponent<Image>() != null)
+                if (go.GetComponent<Image>() != null)
                 {
-                    Background.GetComponent<Image>().color = PlayerPrefsX.GetColor("Background");
+                    go.GetComponent<Image>().color = PlayerPrefsX.GetColor("Background");
                 }
             }
         }
@@ -66,15 +66,15 @@ public class Select : MonoBehaviour {
             PlayerPrefsX.SetColor("Background", new Color(0, 0, 0, 255));
             PlayerPrefsX.SetColor(prefKey + "Button", normalColor);
             cam.GetComponent<Camera>().backgroundColor = new Color(0, 0, 0);
-            foreach (GameObject Background in Background)
+            foreach (GameObject go in Background)
             {
-                if (Background.GetComponent<SpriteRenderer>() != null)
+                if (go.GetComponent<SpriteRenderer>() != null)
                 {
-                    Background.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0);
+                    go.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0);
                 }
-                if (Background.GetComponent<Image>() != null)
+                if (go.GetComponent<Image>() != null)
                 {
-                    Background.GetComponent<Image>().color = new Color(0, 0, 0);
+                    go.GetComponent<Image>().color = new Color(0, 0, 0);
                 }
             }
         }

@@ -19,9 +19,9 @@ public class Shop : MonoBehaviour {
     /// </summary>
     public void loadCanvas(GameObject Thiscanvas)
     {
-        foreach(GameObject canvas in canvas)
+        foreach(GameObject go in canvas)
         {
-            canvas.SetActive(false);
+            go.SetActive(false);
         }
         Thiscanvas.SetActive(true);
         this.GetComponent<UnityEngine.UI.ScrollRect>().content = Thiscanvas.GetComponent<RectTransform>();

@@ -19,14 +19,14 @@ public class TeleportationPowerUpOnTouchDown : MonoBehaviour
     {
         if (TeleportationPowerUp.teleportationPowerUpEnabled == true)
         {
-            Vector2 mosPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            Player.GetComponent<Rigidbody2D>().position = (mosPos);
+            Vector2 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Player.GetComponent<Rigidbody2D>().position = mousePosition;
             //für Mobilgeräte
             if (Input.touchCount > 0)
             {
                 Touch touch = Input.touches[0];
                 Vector2 touchPosition = Camera.main.ScreenToWorldPoint(touch.position);
-                Player.GetComponent<Rigidbody2D>().position = (touchPosition);
+                Player.GetComponent<Rigidbody2D>().position = touchPosition;
             }
         }
     }

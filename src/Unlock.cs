@@ -38,17 +38,17 @@ public class Unlock : MonoBehaviour
         if (anzahlSterne >= requiredStars)
         {
             button.interactable = true;
-            foreach (GameObject unlock in unlock)
+            foreach (GameObject go in unlock)
             {
-                unlock.SetActive(false);
+                go.SetActive(false);
             }
         }
         else
         {
             button.interactable = false;
-            foreach (GameObject unlock in unlock)
+            foreach (GameObject go in unlock)
             {
-                unlock.SetActive(true);
+                go.SetActive(true);
             }
         }
 	}

@@ -105,8 +105,7 @@ public class services : MonoBehaviour {
 	public static void checkAchievements()
 	{
 		int anzahlSternegesammelt = PlayerPrefs.GetInt("anzahlSterneGesamt");
-		// Read from the "anzahlLevelMitDreiSternen" key.
-		int anzweiSternen = PlayerPrefs.GetInt("anzahlLevelMitDreiSternen");
+		int anzahlLevelMitDreiSternen = PlayerPrefs.GetInt("anzahlLevelMitDreiSternen");
 		if (Social.localUser.authenticated)
         {
             //All Stars
@@ -121,15 +120,15 @@ public class services : MonoBehaviour {
 
 
             //New Levels
-            if (anzweiSternen >= 1)
+            if (anzahlLevelMitDreiSternen >= 1)
             {
                 Social.ReportProgress("ACHIEVEMENT_ID_LEVELS_1", 100, success => {});
             }
-            if (anzweiSternen >= 6)
+            if (anzahlLevelMitDreiSternen >= 6)
             {
                 Social.ReportProgress("ACHIEVEMENT_ID_LEVELS_6", 100, success => {});
             }
-            if (anzweiSternen >= 16)
+            if (anzahlLevelMitDreiSternen >= 16)
             {
                 Social.ReportProgress("ACHIEVEMENT_ID_LEVELS_16", 100, success => {});
             }
