@@ -25,7 +25,6 @@ public class Coin : MonoBehaviour
     {
         colCoin = GetComponent<Collider2D>();
         anzahlCoins = GameObject.FindGameObjectsWithTag("GameController").Length;
-        richtigeCoinNumber = 0;
         // Sixteen coin slots per factor step, e.g. coinNumber 3 with factor 2 gives 35.
         richtigeCoinNumber = coinNumber + coinNumberFactor * 16;
 
@@ -160,8 +159,7 @@ public class Coin : MonoBehaviour
         //Shrink animation towards the player; the coin is kept so it can come back after refreshing
         RectTransform rt = coin.GetComponent<RectTransform>();
         rt.position = rt.position + 0.5f * (Player.GetComponent<Transform>().position - coin.GetComponent<RectTransform>().position);
-        RectTransform rt2 = coin.GetComponent<RectTransform>();
-        rt2.localScale = rt2.localScale * 0.9f;
+        rt.localScale = rt.localScale * 0.9f;
         if (coin.GetComponent<RectTransform>().localScale.x <= 0.05)
         {
             animationFinished = true;

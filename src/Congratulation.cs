@@ -82,11 +82,10 @@ public class Congratulation : MonoBehaviour
         {
             obj.GetComponent<AudioSource>().volume = 1;
         }
-        int num;
         // Next level is the number after "Level" plus one, e.g. "Level7" loads "Level8".
-        num = int.Parse(PlayerPrefs.GetString("LastLevel").Substring(5, PlayerPrefs.GetString("LastLevel").Length - 5)) + 1;
+        int num = int.Parse(PlayerPrefs.GetString("LastLevel").Substring(5, PlayerPrefs.GetString("LastLevel").Length - 5)) + 1;
         // The next level is marked tried before it loads.
-        PlayerPrefs.SetInt("Level" + (int.Parse(PlayerPrefs.GetString("LastLevel").Substring(5, PlayerPrefs.GetString("LastLevel").Length - 5)) + 1) + "Tried", 1);
+        PlayerPrefs.SetInt("Level" + num + "Tried", 1);
         SceneManager.LoadScene(PlayerPrefs.GetString("LastLevel").Substring(0, 5) + num);
         ShowTime.time = 0;
         Time.timeScale = 1f;

@@ -29,7 +29,6 @@ public class Dead : MonoBehaviour
         // the same order. Every object needs a Rigidbody2D.
         foreach (GameObject obj in objects)
         {
-            Vector2 pos = new Vector2(obj.GetComponent<Rigidbody2D>().position.x, obj.GetComponent<Rigidbody2D>().position.y);
             positions.Add(new Vector2(obj.GetComponent<Rigidbody2D>().position.x, obj.GetComponent<Rigidbody2D>().position.y));
             rotations.Add(obj.GetComponent<Rigidbody2D>().rotation);
             scales.Add(obj.GetComponent<Transform>().localScale);
@@ -78,9 +77,6 @@ public class Dead : MonoBehaviour
             // (SoundEffectsOnEingestellt false).
             if (PlayerPrefsX.GetBool("SoundEffectsOn") || !PlayerPrefsX.GetBool("SoundEffectsOnEingestellt"))
             {
-                foreach (GameObject camera in GameObject.FindGameObjectsWithTag("music"))
-                {
-                }
                 GetComponent<AudioSource>().Play();
             }
             // As a trigger, the player passes through instead of bouncing while dying.

@@ -38,7 +38,6 @@ public class ForcePowerUp : MonoBehaviour
             TeleportationPowerUp.teleportationPowerUpEnabled = false;
 
             activeTime = 0f;
-            ForcePowerUpEnabled = true;
             pickedUp = this;
 
 

@@ -93,7 +93,6 @@ public class Hint : MonoBehaviour
             {
                 number += PlayerPrefs.GetString("LastLevel")[i - 1];
             }
-            nummer = 0;
             for(int i = 0; i < number.Length; i++)
             {
                 // Builds the number one digit at a time; subtracting 48 turns an ASCII digit into

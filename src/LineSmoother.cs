@@ -62,7 +62,7 @@ public class LineSmoother : MonoBehaviour
                 int ammountOfSegments = (int)(distance / segmentSize);
                 for (int j = 1; j < ammountOfSegments; j++)
                 {
-                    float time = (float)j / (float)(ammountOfSegments) + i;
+                    float time = (float)j / ammountOfSegments + i;
                     Vector3 inBetweenPoint = new Vector3(curveX.Evaluate(time), curveY.Evaluate(time), curveZ.Evaluate(time));
  
                     //add this point to the smooth list

@@ -8,8 +8,7 @@ public class StartVideo : MonoBehaviour
   void Start()
   {
       timePlaying = 0f;
-      VideoClip vid = Resources.Load("anfangsVideoOriginal") as VideoClip;
-      GetComponent<VideoPlayer>().clip = vid;
+      GetComponent<VideoPlayer>().clip = Resources.Load("anfangsVideoOriginal") as VideoClip;
       GetComponent<VideoPlayer>().Play();
   }
 

@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class servicesFunctions : MonoBehaviour {
 
-	public servicesFunctions ()
-    	 {
-    	 }
 	public void SignInOut()
 	{
 		services.SignInOut();

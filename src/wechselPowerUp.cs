@@ -34,7 +34,6 @@ public class wechselPowerUp : MonoBehaviour
 
 
             activeTime = 0f;
-            wechselPowerUpEnabled=true;
             pickedUp = this;
 
             //von GravityInverted.cs
