@@ -18,18 +18,18 @@ public class ZeitBisZumNaechstenCoinRefresh : MonoBehaviour
 			PlayerPrefs.SetInt ("refreshTime", 24);
 		}
 
-		// 0.041666668 days is one hour, so 24 gives 1 day. DateTime.Parse throws if "oldDate" is
+		// 1/24 of a day is one hour, so 24 gives 1 day. DateTime.Parse throws if "oldDate" is
 		// missing or not a date.
-		if (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays(0.041666668f * PlayerPrefs.GetInt("refreshTime")) <= DateTime.Now) {
+		if (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays(1.0f / 24.0f * PlayerPrefs.GetInt("refreshTime")) <= DateTime.Now) {
 			sollZeitAnzeigen = false;
 			GetComponent<Text> ().text = "";
 		} 
 
 		if (sollZeitAnzeigen) {
 			// Hours excludes whole days, so a gap above 24 h would show only the remainder.
-			GetComponent<Text> ().text = "Refresh in: " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays (0.041666668f * PlayerPrefs.GetInt ("refreshTime")) - DateTime.Now).Hours
-				+ " h " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays(0.041666668f * PlayerPrefs.GetInt("refreshTime")) - DateTime.Now).Minutes
-				+ " m " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays(0.041666668f * PlayerPrefs.GetInt("refreshTime")) - DateTime.Now).Seconds
+			GetComponent<Text> ().text = "Refresh in: " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays (1.0f / 24.0f * PlayerPrefs.GetInt ("refreshTime")) - DateTime.Now).Hours
+				+ " h " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays(1.0f / 24.0f * PlayerPrefs.GetInt("refreshTime")) - DateTime.Now).Minutes
+				+ " m " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays(1.0f / 24.0f * PlayerPrefs.GetInt("refreshTime")) - DateTime.Now).Seconds
 				+ " s";
 		}
 	}
@@ -41,13 +41,13 @@ public class ZeitBisZumNaechstenCoinRefresh : MonoBehaviour
 		// scene.
 		if (zeit >= 1 && sollZeitAnzeigen) {
 			zeit = 0;
-			if (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays (0.041666668f * PlayerPrefs.GetInt ("refreshTime")) <= DateTime.Now) {
+			if (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays (1.0f / 24.0f * PlayerPrefs.GetInt ("refreshTime")) <= DateTime.Now) {
 				sollZeitAnzeigen = false;
 				GetComponent<Text> ().text = "";
 			} else {
-				GetComponent<Text> ().text = "Refresh in: " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays (0.041666668f * PlayerPrefs.GetInt ("refreshTime")) - DateTime.Now).Hours
-					+ " h " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays (0.041666668f * PlayerPrefs.GetInt ("refreshTime")) - DateTime.Now).Minutes
-					+ " m " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays (0.041666668f * PlayerPrefs.GetInt ("refreshTime")) - DateTime.Now).Seconds
+				GetComponent<Text> ().text = "Refresh in: " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays (1.0f / 24.0f * PlayerPrefs.GetInt ("refreshTime")) - DateTime.Now).Hours
+					+ " h " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays (1.0f / 24.0f * PlayerPrefs.GetInt ("refreshTime")) - DateTime.Now).Minutes
+					+ " m " + (DateTime.Parse (PlayerPrefs.GetString ("oldDate")).AddDays (1.0f / 24.0f * PlayerPrefs.GetInt ("refreshTime")) - DateTime.Now).Seconds
 					+ " s";
 			}
 		}
